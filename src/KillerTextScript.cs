@@ -1,0 +1,52 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class KillerTextScript : MonoBehaviour
+{
+    [SerializeField]
+    private Text killertext;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        StartCoroutine(StartText());
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void KillerTextTimer()
+    {
+        StartCoroutine(timer());
+    }
+
+    IEnumerator timer()
+    {
+        yield return new WaitForSeconds(7f);
+        killertext.text = string.Empty;
+    }
+
+    IEnumerator StartText()
+    {
+        yield return new WaitForSeconds(17f);
+        killertext.text = "The Void is calling again";
+        StartCoroutine(timer());
+    }
+
+    public void firstmask()
+    {
+        killertext.text = "We will answer it";
+        StartCoroutine(timer());
+    }
+
+    public void SecondMask()
+    {
+        killertext.text = "We always answer The Void.";
+        StartCoroutine(timer());
+    }
+}
