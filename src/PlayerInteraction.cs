@@ -226,8 +226,9 @@ public class PlayerInteraction : MonoBehaviour
 
     public void ToggleVHS()
     {
-        // Only flips the flag; VHSTOGGLE applies it to the camera and canvas.
+        // Flips the flag and has VHSTOGGLE apply it to the camera and canvas.
         cameraMode = !cameraMode;
+        VHSTOGGLE();
      }
      private void VHSTOGGLE()
     {
