@@ -13,7 +13,7 @@ public class ItemInteraction : MonoBehaviour {
 	private Camera cam;
 	////////////////////// AUDIO SOURCES//////////////////////////////
 	private AudioSource clickSFX;
-	private AudioSource strings;
+	[SerializeField] AudioSource strings;
 	private AudioSource menuSFX;
 	////////////////////// PUBLIC BOOLS//////////////////////////////
 	public bool calltheLaw;
@@ -54,7 +54,7 @@ public class ItemInteraction : MonoBehaviour {
 	bool hasChainCuePlayed;
 	bool hasCheckedComputer;
 	//////////////
-	private GameObject farmerDecoy;
+	[SerializeField] GameObject farmerDecoy;
 	public bool hasFuse;
 	public bool hasCard;
 	public bool hasBoltCut;
@@ -77,7 +77,7 @@ public class ItemInteraction : MonoBehaviour {
 	private GameObject motelKey;
 	private AudioSource motelKeySound;
 	public bool hasMotelKey;
-	private CampsiteSceneScript campsite;
+	[SerializeField] CampsiteSceneScript campsite;
 	////////////////////// MOVING OUTSIDE//////////////////////////////
 	public bool hasCarKeys;
 	bool hastriggeredalarmonce;
@@ -139,7 +139,6 @@ public class ItemInteraction : MonoBehaviour {
 			hasBeenTrapped = true;
 		}
 		if (Application.loadedLevel == 4) {
-			motelKey = GameObject.Find ("MotelKey");
 			motelKeySound = motelKey.GetComponentInChildren<AudioSource> ();
 			motelKey.SetActive (false);
 			menuSFX  = GameObject.Find ("MenuSound").GetComponent<AudioSource> ();
@@ -905,7 +904,7 @@ public class ItemInteraction : MonoBehaviour {
 								StartCoroutine (StoryTextTimer ());
 							}
 							if (powerIsOn) {
-								GameObject.Find ("KeyCardDoor").GetComponent<DoorOperationScript> ().isLocked = false;
+								GameObject.Find ("KeyCardDoor").GetComponent<keycarddoorscript> ().isDoorLocked = false;
 								GameObject.Find ("DoorUnlock").GetComponent<AudioSource> ().Play ();
 							}
 						}
