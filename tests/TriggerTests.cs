@@ -396,6 +396,10 @@ public class TriggerTests : Scene, IDisposable
         Assert.Equal((true, true), Swing(0.2f));
         Assert.Equal((true, false), Swing(0.5f));
         Assert.Equal((false, false), Swing(0));
+        Assert.Equal((false, false), Swing(0.0099f));
+        Assert.Equal((true, true), Swing(0.01f));
+        Assert.Equal((true, true), Swing(0.3f));
+        Assert.Equal((true, false), Swing(0.301f));
     }
 
     [Fact]
@@ -507,16 +511,6 @@ public class TriggerTests : Scene, IDisposable
         KillerAt(5);
         Assert.True(PlayerView);
         Assert.Equal(head, kcam.transform.rotation);
-    }
-
-    [Fact]
-    public void CreakThresholds()
-    {
-        Creakers();
-        Assert.Equal((false, false), Swing(0.0099f));
-        Assert.Equal((true, true), Swing(0.01f));
-        Assert.Equal((true, true), Swing(0.3f));
-        Assert.Equal((true, false), Swing(0.301f));
     }
 
     [Fact]
