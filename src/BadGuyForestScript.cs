@@ -129,6 +129,7 @@ public class BadGuyForestScript : MonoBehaviour
 
         if (distanceMoved <= 0.15f)
         {
+            agent.SetDestination(waypoints[Random.Range(0, waypoints.Length)].transform.position);
         }
         // Without line of sight, the killer still notices a player within 3 units whose light is
         // on.

@@ -80,6 +80,8 @@ public class pauseScript : MonoBehaviour
 
     public void ExitButton()
     {
+        Time.timeScale = 1f;
+        AudioListener.pause = false;
         Application.LoadLevel(Application.loadedLevel);
     }
 

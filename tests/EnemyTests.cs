@@ -59,7 +59,7 @@ public class EnemyTests : Scene
 
     BoxCollider Machete() => Make("machete", 50).With<BoxCollider>(("enabled", false));
 
-    BadGuyForestScript Forest(float x) => Wire(Foe(x, 10).With<BadGuyForestScript>(("player", player), ("lineofSightOrigin", eyes), ("playerint", pint)),
+    BadGuyForestScript Forest(float x) => Wire(Foe(x, 10).With<BadGuyForestScript>(("player", player), ("lineofSightOrigin", eyes), ("playerint", pint), ("waypoints", pts)),
         "forestwalk", "scream", "scream2", "chasemusic", "playerbreath", "jumpscare", "walk", "fastwalk");
 
     WeepingAngelsScript Angel(float z)
@@ -166,6 +166,15 @@ public class EnemyTests : Scene
         var f = Forest(0);
         Host.Step();
         Assert.True(f.state == "Wander" && nav.speed == 3 && On("walk") && anim.Got("Walk"));
+        pts[0].transform.position = V(0, 0, 12);
+        pts[1].transform.position = V(2, 0, 10);
+        In(0.9f, 1.1f, () => Roams);
+        var d = (nav.destination - e.position).magnitude;
+        Host.Step();
+        Assert.True((nav.destination - e.position).magnitude < d);
+        Until(() => e.position.Equals(nav.destination));
+        foreach (var w in pts) w.transform.position += V(1, 0, 0);
+        In(0.9f, 2.1f, () => Roams);
         At(0);
         Host.Step();
         var t0 = Time.time;
@@ -183,6 +192,7 @@ public class EnemyTests : Scene
         f.gameObject.SetActive(false);
         f.ActiveKiller();
         Host.Step();
+        wall.SetActive(false);
         Near(5);
         Host.Step();
         Assert.Equal("Chasing", f.state);
@@ -310,6 +320,7 @@ public class EnemyTests : Scene
         Sees(false);
         var f = Forest(100);
         Host.Step();
+        foreach (var w in pts) w.transform.position = e.position;
         Box(Make("Wall", 100, 1, 8.75f), 1);
         At(7.5f, 100);
         Host.Press(KeyCode.F);

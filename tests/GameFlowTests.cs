@@ -225,9 +225,12 @@ public class GameFlowTests : Scene
         pause.ToggleVHS(); Assert.False(vhs.enabled);
         pause.ToggleVHS(); Assert.True(vhs.enabled);
         Host.AddScene(0, "House", () => Make("Reloaded"));
+        pause.TogglePause();
         pause.ExitButton();
         Host.Step();
-        Assert.True(GameObject.Find("Reloaded") && !player);
+        var t = Time.time;
+        Host.Step();
+        Assert.True(GameObject.Find("Reloaded") && !player && Time.time > t && !AudioListener.pause);
     }
 
     [Fact]
