@@ -4,7 +4,7 @@
  * refreshes canSeePlayer about once per frame. DistanceTimer measures how far the body moved over
  * two seconds, and both roam loops treat a near-zero distance as "arrived" and pick a new
  * waypoint. Each state starts the next before it breaks. Losing sight also starts AlertTimer,
- * which 15 seconds later starts RoamBehavior next to the AlertedRoam already running.
+ * which 15 seconds later ends AlertedRoam and starts RoamBehavior.
  */
 using UnityEngine;
 using System.Collections;
@@ -60,10 +60,10 @@ public class BadGuyBrains : MonoBehaviour {
         player = GameObject.Find("FPSController");
         rb = GetComponent<Rigidbody>();
         StartCoroutine(EnemySight());
-        StartCoroutine(RoamBehavior());
         timeSinceSeenPlayer = Time.time;
         chaseMusic = GameObject.Find("Chase Music").GetComponent<AudioSource>();
         strings = GameObject.Find("StringAudio").GetComponent<AudioSource>();
+        StartCoroutine(RoamBehavior());
         StartCoroutine(DistanceTimer());
 	}
 
@@ -79,8 +79,7 @@ public class BadGuyBrains : MonoBehaviour {
             Debug.DrawRay(lineofSightOrigin.transform.position, player.transform.position - lineofSightOrigin.transform.position, Color.red, .2f);
             RaycastHit ray;
 
-            // The ray reaches at most 50 units. When it hits nothing, canSeePlayer keeps its
-            // previous value.
+            // The ray reaches at most 50 units. When it hits nothing, the player is out of sight.
             if(Physics.Raycast(lineofSightOrigin.transform.position, player.transform.position - lineofSightOrigin.transform.position, out ray, 50f))
             {
                 // Only the first collider hit counts, so any object between the eyes and the
@@ -97,6 +96,10 @@ public class BadGuyBrains : MonoBehaviour {
                     
                     canSeePlayer = false;
                 }
+            }
+            else
+            {
+                canSeePlayer = false;
             }
             // A 0.01 s wait is shorter than a typical frame, so the check runs about once per
             // frame.
@@ -163,6 +166,7 @@ public class BadGuyBrains : MonoBehaviour {
 
             else if(lastSeen > 14)
             {
+                StopCoroutine("AlertedRoam");
                 StartCoroutine(RoamBehavior());
                 lastSeen = 0;
                 break;
@@ -196,6 +200,8 @@ public class BadGuyBrains : MonoBehaviour {
 
             else if (canSeePlayer)
             {
+                StopCoroutine("AlertTimer");
+                lastSeen = 0;
                 StartCoroutine(PlayerChase());
                 break;
             }
@@ -234,8 +240,8 @@ public class BadGuyBrains : MonoBehaviour {
             {
                 // Losing sight hands over to SearchForPlayer and starts the 15-second AlertTimer.
                 StartCoroutine(SearchForPlayer());
-                StopCoroutine(AlertTimer());
-                StartCoroutine(AlertTimer());
+                StopCoroutine("AlertTimer");
+                StartCoroutine("AlertTimer");
                 break;
             }
         }
@@ -266,7 +272,7 @@ public class BadGuyBrains : MonoBehaviour {
 
                 // Always moves on to AlertedRoam after the wait. If the player reappeared during
                 // those 3 seconds, AlertedRoam starts a chase on its first check.
-                StartCoroutine(AlertedRoam());                
+                StartCoroutine("AlertedRoam");
                 break;
             }
 

@@ -75,8 +75,8 @@ public class BadGuyForestScript : MonoBehaviour
         {
             Debug.DrawRay(lineofSightOrigin.transform.position, player.transform.position - lineofSightOrigin.transform.position, Color.red, 0.2f);
             RaycastHit ray;
-            // A ray that hits nothing in range leaves canSeePlayer unchanged; only a hit on some
-            // other collider clears it.
+            // A ray that hits nothing in range, or a hit on some other collider, clears
+            // canSeePlayer.
             if (Physics.Raycast(lineofSightOrigin.transform.position, player.transform.position - lineofSightOrigin.transform.position, out ray, losdist))
             {
                 if (ray.transform.tag == "Player")
@@ -104,6 +104,10 @@ public class BadGuyForestScript : MonoBehaviour
                     canSeePlayer = false;
                 }
 
+            }
+            else
+            {
+                canSeePlayer = false;
             }
             yield return new WaitForSeconds(0.01f);
         }
@@ -136,6 +140,8 @@ public class BadGuyForestScript : MonoBehaviour
         if(distanceToPlayer <= 3f && pi.islighton == true)
         {
             StartCoroutine(Chase());
+            StartCoroutine(ChaseTimer());
+            hasLostPlayer = false;
             break;
         }
         }
@@ -255,8 +261,8 @@ public class BadGuyForestScript : MonoBehaviour
 
     /// <summary>
     /// While the player is seen, the killer waits 10 seconds, sprints at speed 13 for 3 seconds,
-    /// then drops back to 8; otherwise this loop rechecks about every 0.6 seconds. ActiveKiller
-    /// stops this loop and does not restart it.
+    /// then drops back to 8, each only while still chasing; otherwise this loop rechecks about
+    /// every 0.6 seconds. ActiveKiller stops this loop and does not restart it.
     /// </summary>
     IEnumerator BlakesCrack()
     {
@@ -265,9 +271,9 @@ public class BadGuyForestScript : MonoBehaviour
          if(canSeePlayer)
         {
             yield return new WaitForSeconds(10f);
-            agent.speed = 13f;
+            if (state == "Chasing") agent.speed = 13f;
             yield return new WaitForSeconds(3f);
-            agent.speed = 8f;
+            if (state == "Chasing") agent.speed = 8f;
         }
         else
         {
@@ -291,7 +297,7 @@ public class BadGuyForestScript : MonoBehaviour
 
     /// <summary>
     /// Clears every running loop before restarting sight, movement sampling and wandering, so no
-    /// loop runs twice. It also resets hasLostPlayer for a fresh chase.
+    /// loop runs twice. It also resets hasLostPlayer and isChaseRunning for a fresh chase.
     /// </summary>
     public void ActiveKiller()
     {
@@ -302,6 +308,7 @@ public class BadGuyForestScript : MonoBehaviour
         StartCoroutine(Wander());
         StartCoroutine(TalvebexWalk());
         hasLostPlayer = true;
+        isChaseRunning = false;
         
     }
 

@@ -87,6 +87,10 @@ public class HighwayBadGuyScript : MonoBehaviour
                     canSeePlayer = false;
                 }
             }
+            else
+            {
+                canSeePlayer = false;
+            }
             yield return new WaitForSeconds(0.01f);
         }
     }
@@ -158,7 +162,7 @@ public class HighwayBadGuyScript : MonoBehaviour
             anim.SetTrigger("Run");
                 if (canSeePlayer == true)
                 {
-                    if (distanceToPlayer <= 3)
+                    if (distanceToPlayer <= 3 && machete.enabled == false)
                     {
                         AttackPlayer();
                     }
@@ -172,7 +176,7 @@ public class HighwayBadGuyScript : MonoBehaviour
                     agent.SetDestination(player.transform.position);
                     losdist = 20;
                     StopCoroutine(Chase());
-                    StartCoroutine(LookForPlayer());
+                    StartCoroutine("LookForPlayer");
                     break;
                 }    
         }
@@ -221,7 +225,7 @@ public class HighwayBadGuyScript : MonoBehaviour
         status = "Looking for Player";
         forestwalk.Play();
         agent.speed = 9.5f;
-        StartCoroutine(searchtimer());
+        StartCoroutine("searchtimer");
         while (true)
         {
             //after reaching a destination, pick another random waypoint to search
@@ -238,6 +242,8 @@ public class HighwayBadGuyScript : MonoBehaviour
 
             if (canSeePlayer == true)
             {
+                StopCoroutine("searchtimer");
+                timer = 0;
                 StartCoroutine(Chase());
                 break;
             }
@@ -260,8 +266,9 @@ public class HighwayBadGuyScript : MonoBehaviour
             timer = timer + 1;
             if (timer > 10)
             {
-                StopCoroutine(LookForPlayer());
+                StopCoroutine("LookForPlayer");
                 StartCoroutine(Wander());
+                timer = 0;
                 break;
             }
             else if (timer > 10)

@@ -2,9 +2,10 @@
  * Drives one enemy through a set of coroutine states. EnemySight raycasts toward the player object
  * and sets canSeePlayer. DistanceTimer samples the enemy's position two seconds apart and stores
  * the gap in distance. The behaviour coroutines poll those two values: RoamBehavior and
- * AlertedRoam hand off to PlayerChase once the player is seen, SearchForPlayer hands back to
- * AlertedRoam, and AlertTimer hands back to RoamBehavior. Each hand-off starts the next coroutine
- * and then breaks out of the current loop. Start must run first, because every loop reads the
+ * AlertedRoam hand off to PlayerChase once the player is seen, PlayerChase hands off to
+ * SearchForPlayer and AlertTimer once the player is lost, SearchForPlayer hands back to
+ * AlertedRoam, and AlertTimer ends AlertedRoam and hands back to RoamBehavior. Each hand-off
+ * starts the next coroutine and then breaks out of the current loop. Start must run first, because every loop reads the
  * agent, player and audio sources it looks up by name there.
  */
 using System.Collections;
@@ -64,10 +65,10 @@ public class MotelBadGuy : MonoBehaviour
         player = GameObject.Find("FPSController");
         rb = GetComponent<Rigidbody>();
         StartCoroutine(EnemySight());
-        StartCoroutine(RoamBehavior());
 		timeSinceSeenPlayer = Time.time;
         chaseMusic = GameObject.Find("Chase Music").GetComponent<AudioSource>();
         strings = GameObject.Find("StringAudio").GetComponent<AudioSource>();
+        StartCoroutine(RoamBehavior());
         StartCoroutine(DistanceTimer());
     }
 
@@ -86,8 +87,7 @@ public class MotelBadGuy : MonoBehaviour
         {
             Debug.DrawRay(lineofSightOrigin.transform.position, player.transform.position - lineofSightOrigin.transform.position, Color.red, 0.2f);
             RaycastHit ray;
-            // The ray reaches at most 50 units; if it hits nothing, canSeePlayer keeps whatever
-            // value it had before.
+            // The ray reaches at most 50 units; if it hits nothing, the player is out of sight.
             if (Physics.Raycast(lineofSightOrigin.transform.position, player.transform.position - lineofSightOrigin.transform.position, out ray, 50f))
             {
                 // Only a collider tagged Player counts, so any wall or prop in between becomes the
@@ -102,6 +102,8 @@ public class MotelBadGuy : MonoBehaviour
                     canSeePlayer = false;
 
             }
+            else
+                canSeePlayer = false;
             // WaitForSeconds resumes on a frame, so the check runs at most once per frame.
             yield return new WaitForSeconds(.01f);
         }
@@ -172,6 +174,7 @@ public class MotelBadGuy : MonoBehaviour
 			}
 			else if (lastSeen > 14)
 			{
+				StopCoroutine ("AlertedRoam");
 				StartCoroutine (RoamBehavior ());
 				lastSeen = 0;
 				break;
@@ -212,6 +215,8 @@ public class MotelBadGuy : MonoBehaviour
 
             else if (canSeePlayer)
             {
+                StopCoroutine("AlertTimer");
+                lastSeen = 0;
                 StartCoroutine(PlayerChase());
                 break;
             }
@@ -238,8 +243,15 @@ public class MotelBadGuy : MonoBehaviour
 
         while (true)
         {
-            // The Attack trigger, speed and destination are reapplied every 0.1 s with no distance
-            // check, so the agent keeps tracking the player's current position.
+            if (canSeePlayer == false)
+            {
+                StartCoroutine(SearchForPlayer());
+                StartCoroutine("AlertTimer");
+                break;
+            }
+            // While the player is in sight, the Attack trigger, speed and destination are
+            // reapplied every 0.1 s with no distance check, so the agent keeps tracking the
+            // player's current position.
             anim.SetTrigger("Attack");
             agent.speed = 18;
             agent.SetDestination(player.transform.position);
@@ -288,7 +300,7 @@ public class MotelBadGuy : MonoBehaviour
                 scream.Stop();
                 isMusicPlaying = false;
                 strings.Stop();
-                StartCoroutine(AlertedRoam());
+                StartCoroutine("AlertedRoam");
                 break;
 
             }

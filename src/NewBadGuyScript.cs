@@ -90,6 +90,8 @@ public class NewBadGuyScript : MonoBehaviour
                     canSeePlayer = false;
 
             }
+            else
+                canSeePlayer = false;
             yield return new WaitForSeconds(.01f);
         }
     }
@@ -170,9 +172,9 @@ public class NewBadGuyScript : MonoBehaviour
             anim.SetTrigger("Run");
             if (canSeePlayer)
             {
-                // This check runs every 0.2 s tick while in range, so a new AttackBox starts on
-                // each tick.
-                if (distanceToPlayer <= 3)
+                // This check runs every 0.2 s tick while in range; a new AttackBox starts once
+                // the last one's hit window has closed.
+                if (distanceToPlayer <= 3 && !machete.enabled)
                 {
                     AttackPlayer();
                 }

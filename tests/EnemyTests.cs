@@ -26,6 +26,7 @@ public class EnemyTests : Scene
     bool Roams => pts.Any(w => w.transform.position.Equals(nav.destination));
     postVHSPro Vhs => player.GetComponentInChildren<postVHSPro>();
     bool ToPlayer => nav.destination.Equals(player.transform.position);
+    int N(string trigger) => Host.Triggers(anim).Count(t => t == trigger);
 
     void Player(float z) { Player(); At(z); }
 
@@ -109,6 +110,10 @@ public class EnemyTests : Scene
         At(0);
         In(0, 1, () => b.currentBehavior == Meal);
         Assert.True(nav.speed == 18 && anim.Got("Attack") && On("Chase Music", "Scream") && ToPlayer);
+        Hide();
+        In(0, 0.1f, () => b.currentBehavior == "Searching for fresh meat");
+        In(2.9f, 3.1f, () => b.currentBehavior == "Alerted Roam");
+        Assert.True(On("Start Sound") && !On("Chase Music"));
     }
 
     [Fact]
@@ -145,13 +150,24 @@ public class EnemyTests : Scene
         In(0, 0.2f, () => h.status == "Chasing");
         Assert.True(nav.speed == 10 && !On("forestwalk"));
         Until(() => m.enabled);
-        Assert.True(h.distanceToPlayer <= 3 && anim.Got("Attack") && On("Scream", "Scream2"));
+        int attacks = N("Attack");
+        Host.Run(0.7f);
+        Assert.True(h.distanceToPlayer <= 3 && m.enabled && attacks > 0 && N("Attack") == attacks && On("Scream", "Scream2"));
         In(0, 3, () => On("Chase Music"));
-        Hide();
+        Near(-1000);
         Host.Step();
         Assert.True(h.status == "Looking for Player" && nav.speed == 9.5f && On("forestwalk", "Start Sound"));
+        Host.Run(5);
+        Near(-10);
+        In(0, 0.1f, () => h.status == "Chasing");
+        int walks = N("Walk");
+        Host.Run(8);
+        Hide();
+        Host.Step();
+        Assert.True(h.status == "Looking for Player" && N("Walk") == walks);
         In(10.9f, 11.2f, () => h.status == "Wandering");
-        Assert.True(nav.speed == 4 && !On("Chase Music"));
+        Host.Step();
+        Assert.True(nav.speed == 4 && !On("Chase Music") && N("Walk") == walks + 1);
         At(0, 5000);
         Until(() => ToPlayer);
         Assert.InRange((Time.time + 1) % 20, 0.95f, 1.05f);
@@ -189,6 +205,11 @@ public class EnemyTests : Scene
         Until(() => nav.isStopped);
         In(0.85f, 1.1f, () => f.state == "Wander");
         Assert.True(nav.speed == 3 && !nav.isStopped && !On("chasemusic") && On("jumpscare", "playerbreath", "walk"));
+        wall.SetActive(false);
+        Near(5);
+        Host.Step();
+        Hide();
+        Host.Step();
         f.gameObject.SetActive(false);
         f.ActiveKiller();
         Host.Step();
@@ -313,6 +334,8 @@ public class EnemyTests : Scene
         At(0);
         Sees(true);
         At(-1000);
+        Sees(false);
+        At(0);
         Sees(true);
         Hide();
         Sees(false);
@@ -321,7 +344,7 @@ public class EnemyTests : Scene
         var f = Forest(100);
         Host.Step();
         foreach (var w in pts) w.transform.position = e.position;
-        Box(Make("Wall", 100, 1, 8.75f), 1);
+        player.GetComponent<CharacterController>().enabled = false;
         At(7.5f, 100);
         Host.Press(KeyCode.F);
         Host.Run(1.1f);
@@ -329,6 +352,19 @@ public class EnemyTests : Scene
         Host.Press(KeyCode.F);
         In(0, 1.1f, () => f.state == "Chasing");
         Assert.True(nav.speed == 8 && !f.canSeePlayer);
+        In(2.9f, 3.1f, () => f.state == "Wander");
+        Assert.False(On("chasemusic"));
+    }
+
+    [Fact]
+    public void SeenOnTheFirstFrame()
+    {
+        Man();
+        var b = Bad3<BadGuyBrains>();
+        var m = Bad3<MotelBadGuy>();
+        Host.Step();
+        Assert.True(b.currentBehavior == Meal && m.currentBehavior == Meal && On("Chase Music"));
+        Assert.Empty(Host.Exceptions);
     }
 
     [Fact]
@@ -347,13 +383,19 @@ public class EnemyTests : Scene
         Assert.True(b.canSeePlayer && On("Chase Music"));
         In(2.9f, 3.1f, () => On("Start Sound"));
         Assert.True(b.currentBehavior == Meal && nav.speed == 8 && On("Chase Music"));
+        Hide();
+        Until(() => b.currentBehavior == "Searching for fresh meat");
+        In(15.2f, 15.5f, () => b.currentBehavior == "Wandering");
+        Host.Log.Clear();
+        Host.Run(1);
+        Assert.DoesNotContain("Currently walking to destination in a hurry", Host.Log);
         var f = Forest(100);
         Host.Step();
         At(0, 100);
         Host.Step();
         Assert.Equal("Chasing", f.state);
         Host.Run(1);
-        Hide();
+        Near(-1000);
         In(0.9f, 1.1f, () => nav.isStopped);
         In(0.9f, 1.1f, () => f.state == "Wander");
     }
