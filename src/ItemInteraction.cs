@@ -1517,6 +1517,9 @@ public class ItemInteraction : MonoBehaviour {
 					}
 				}
 			}
+			else {
+				canvasText.text = string.Empty;
+			}
 		}
 		else {
 			canvasText.text = string.Empty;

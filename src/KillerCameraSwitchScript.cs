@@ -56,7 +56,7 @@ public class KillerCameraSwitchScript : MonoBehaviour
                 killerCam.transform.rotation = oghead;
             }
         }
-        else
+        else if(distance >= 35.0f)
         {
             playerCam.enabled = true;
             killerCam.enabled = false;

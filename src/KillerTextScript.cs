@@ -22,7 +22,8 @@ public class KillerTextScript : MonoBehaviour
 
     public void KillerTextTimer()
     {
-        StartCoroutine(timer());
+        StopCoroutine("timer");
+        StartCoroutine("timer");
     }
 
     IEnumerator timer()
@@ -35,18 +36,18 @@ public class KillerTextScript : MonoBehaviour
     {
         yield return new WaitForSeconds(17f);
         killertext.text = "The Void is calling again";
-        StartCoroutine(timer());
+        KillerTextTimer();
     }
 
     public void firstmask()
     {
         killertext.text = "We will answer it";
-        StartCoroutine(timer());
+        KillerTextTimer();
     }
 
     public void SecondMask()
     {
         killertext.text = "We always answer The Void.";
-        StartCoroutine(timer());
+        KillerTextTimer();
     }
 }

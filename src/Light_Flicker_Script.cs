@@ -36,6 +36,7 @@ public class Light_Flicker_Script : MonoBehaviour
 
     void OnBecameVisible()
     {
+        StopAllCoroutines();
         StartCoroutine(flicker());
     }
 }

@@ -44,11 +44,11 @@ public class PistolScript : MonoBehaviour
             {
                 if(ammo >= 1)
                 {
+                    ammo = 0;
+                    gunshot.Play();
                     RaycastHit hit;
                     if(Physics.Raycast(playerCam.transform.position, playerCam.transform.forward, out hit, 150f))
                     {
-                        ammo = 0;
-                        gunshot.Play();
                         if(hit.transform.tag == "Enemy")
                         {
                             hit.transform.GetComponent<Animator>().enabled = false;

@@ -175,7 +175,7 @@ public class PlayerInteraction : MonoBehaviour
 
     public void FlashlightToggle()
     {
-        if (Input.GetKeyDown(KeyCode.F))
+        if (Input.GetKeyDown(KeyCode.F) && Application.loadedLevel != 5)
         {
             // The same sound plays for both on and off.
             islighton = !islighton;

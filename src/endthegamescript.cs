@@ -14,6 +14,7 @@ public class endthegamescript : MonoBehaviour
     [SerializeField] private AudioSource clock;
     [SerializeField] private AudioSource tapedrone;
     [SerializeField] private AudioSource cry;
+    private bool hasHap;
     
 
     // Start is called before the first frame update
@@ -30,8 +31,9 @@ public class endthegamescript : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if(other.transform.tag == "Player")
+        if(other.transform.tag == "Player" && !hasHap)
         {
+            hasHap = true;
             levelFade.SetTrigger("end");
             StartCoroutine(end());
         }
@@ -56,7 +58,7 @@ public class endthegamescript : MonoBehaviour
     {
         while (true)
         {
-            yield return new WaitForSeconds(.1f);
+            yield return null;
             if (Input.anyKeyDown)
             {
 

@@ -184,7 +184,7 @@ public class GameFlowTests : Scene
         Assert.True(fade.Got("end"));
         Edge(6, () => !fade.enabled && !fpc.enabled && !music.isPlaying && tape.activeSelf && drone.isPlaying);
         Assert.False(Host.Quit);
-        for (int i = 0; i < 6; i++) Key();
+        Key();
         Assert.True(Host.Quit);
         fpc.enabled = true;
         At(10);

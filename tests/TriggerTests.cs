@@ -180,6 +180,7 @@ public class TriggerTests : Scene, IDisposable
     public void F6_KillerCamera()
     {
         KillerZone();
+        Box(Make("Crate", 0, 1, 5), 1);
         KillerAt(20);
         Assert.True(KillerView);
         Assert.Equal(head, kcam.transform.rotation);
