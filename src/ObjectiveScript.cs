@@ -22,9 +22,9 @@ public class objectiveScript : MonoBehaviour
        
     }
 
-    public void ObjectiveChange(string numer)
+    public void ObjectiveChange(string objectiveName)
     {
-        StartCoroutine(numer);
+        StartCoroutine(objectiveName);
     }
 
     IEnumerator SecondObjective()

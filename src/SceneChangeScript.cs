@@ -6,11 +6,11 @@ using UnityEngine;
 
 public class SceneChangeScript : MonoBehaviour {
     public bool truckhasdrivenby;
-    ItemInteraction iten;
+    ItemInteraction item;
 
 	// Use this for initialization
 	void Start () {
-        iten = GameObject.Find("FPSController").GetComponent<ItemInteraction>();
+        item = GameObject.Find("FPSController").GetComponent<ItemInteraction>();
 	}
 	
 	// Update is called once per frame
@@ -26,7 +26,7 @@ public class SceneChangeScript : MonoBehaviour {
                 Application.LoadLevel(3);
 
             else
-                iten.storyText.text = "I shouldn't leave yet.";
+                item.storyText.text = "I shouldn't leave yet.";
         }
     }
 }

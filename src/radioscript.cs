@@ -10,7 +10,7 @@ public class radioscript : MonoBehaviour {
 
     public bool isOn;
     private AudioSource music;
-    private NavMeshAgent bgscript;
+    private NavMeshAgent farmerAgent;
     private Transform player;
 
 	// Use this for initialization
@@ -18,7 +18,7 @@ public class radioscript : MonoBehaviour {
         
         isOn = false;
         music = GetComponentInChildren<AudioSource>();
-        bgscript = GameObject.Find("Farmer").GetComponent<NavMeshAgent>();
+        farmerAgent = GameObject.Find("Farmer").GetComponent<NavMeshAgent>();
         player = GameObject.Find("FPSController").GetComponent<Transform>();
 	}
 
@@ -30,7 +30,7 @@ public class radioscript : MonoBehaviour {
     void Awake()
     {
         
-        bgscript = GameObject.Find("Farmer").GetComponent<NavMeshAgent>();
+        farmerAgent = GameObject.Find("Farmer").GetComponent<NavMeshAgent>();
     }
 
     public void ToggleRadio()
@@ -45,8 +45,8 @@ public class radioscript : MonoBehaviour {
             music.volume = .25f;
             // The destination is a snapshot of the player's position at switch-on, so the agent
             // does not follow later movement unless the radio is toggled on again.
-            bgscript.SetDestination(player.position);
-            bgscript.speed = 10;
+            farmerAgent.SetDestination(player.position);
+            farmerAgent.speed = 10;
         }
     }
 }
