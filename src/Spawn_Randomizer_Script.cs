@@ -7,7 +7,7 @@ public class Spawn_Randomizer_Script : MonoBehaviour {
 
     [SerializeField] GameObject[] Waypoints;
     GameObject chosenPoint;
-    Quaternion chosrot;
+    Quaternion chosenRotation;
 	// Use this for initialization
 	void Start () {
         // Integer Random.Range excludes the upper bound, so any index from 0 to Length-1 can come

@@ -3,14 +3,14 @@ using UnityEngine;
 public class itemRandomizationScript : MonoBehaviour
 {
     [SerializeField] private GameObject[] spawnPoints;
-    Vector3 tran;
-    Quaternion quat;
+    Vector3 startPosition;
+    Quaternion startRotation;
 
     // Start is called before the first frame update
     void Start()
     {
-        tran = transform.position;
-        quat = transform.rotation;
+        startPosition = transform.position;
+        startRotation = transform.rotation;
     }
 
     // Update is called once per frame
