@@ -118,7 +118,7 @@ public class BadGuyBrains : MonoBehaviour {
                 // On the very first pass distance is still 0, so a waypoint is chosen at once.
                 if (distance <= 0.015f)
                 {
-                    agent.SetDestination(waypoints[UnityEngine.Random.Range(0, numberofWaypoints)].transform.position);
+                    agent.SetDestination(waypoints[Random.Range(0, numberofWaypoints)].transform.position);
                     yield return new WaitForSeconds(1);
                 }
 
@@ -186,7 +186,7 @@ public class BadGuyBrains : MonoBehaviour {
             {
                 if (distance <= 0.015f)
                 {
-                    agent.SetDestination(waypoints[UnityEngine.Random.Range(0, numberofWaypoints)].transform.position);
+                    agent.SetDestination(waypoints[Random.Range(0, numberofWaypoints)].transform.position);
                     yield return new WaitForSeconds(1);
                 }
 
