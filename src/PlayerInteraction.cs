@@ -202,7 +202,6 @@ public class PlayerInteraction : MonoBehaviour
     public void QuitButton()
     {
         Application.Quit();
-        Application.Quit();
     }
 
     void FlashLightBatter()

@@ -47,7 +47,6 @@ public class pauseScript : MonoBehaviour
         if (isPaused)
         {
             Cursor.lockState = CursorLockMode.None;
-            Cursor.lockState = CursorLockMode.None;
             Cursor.visible = true;
             fpsControl.enabled = false;
             pauseCanvas.SetActive(true);
