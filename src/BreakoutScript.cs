@@ -29,11 +29,9 @@ public class BreakoutScript : MonoBehaviour
         {
         breakoutsfx.Play();
         hashappened = true;
-        GameObject killerdestination;
-        killerdestination = GameObject.Find("FPSController");
         farmer.SetActive(true);
         farmer.GetComponent<BadGuyForestScript>().ActiveKiller();
-        farmer.GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(killerdestination.transform.position);
+        farmer.GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(GameObject.Find("FPSController").transform.position);
         GameObject.Find("Walk").GetComponent<AudioSource>().Stop();
         GameObject.Find("ForestWalk").GetComponent<AudioSource>().Play();
         }

@@ -32,7 +32,7 @@ public class PlayScript : MonoBehaviour {
 		StartCoroutine(Play());
 		// Without this, the clock tick would be destroyed when the scene loaded at the end of Play
 		// replaces this one.
-		DontDestroyOnLoad(clockTick.GetComponent<AudioSource>());
+		DontDestroyOnLoad(clockTick);
 	}
 	
 	// Update is called once per frame
