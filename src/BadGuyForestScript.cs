@@ -55,7 +55,7 @@ public class BadGuyForestScript : MonoBehaviour
         hasLostPlayer = true;
         StartCoroutine(EnemySight());
         StartCoroutine(DistanceMovedCalc());
-        StartCoroutine(Wander());
+        StartCoroutine("Wander");
         StartCoroutine(TalvebexWalk());
         StartCoroutine(BlakesCrack());
         pi = GameObject.Find("FPSController").GetComponent<PlayerInteraction>();
@@ -88,7 +88,7 @@ public class BadGuyForestScript : MonoBehaviour
                     // sets isChaseRunning, later sightings just keep canSeePlayer true.
                     if (isChaseRunning == false)
                     {
-                        StopCoroutine(Wander());
+                        StopCoroutine("Wander");
                         StartCoroutine(Chase());
                         StartCoroutine(ChaseTimer());
                         hasLostPlayer = false;
@@ -226,7 +226,7 @@ public class BadGuyForestScript : MonoBehaviour
                 chaseTime = 0;
                 playerbreath.Play();
                 StopCoroutine(Chase());
-                StartCoroutine(Wander());
+                StartCoroutine("Wander");
                 hasLostPlayer = true;
                 break;
             }
@@ -305,7 +305,7 @@ public class BadGuyForestScript : MonoBehaviour
         StopAllCoroutines();
         StartCoroutine(EnemySight());
         StartCoroutine(DistanceMovedCalc());
-        StartCoroutine(Wander());
+        StartCoroutine("Wander");
         StartCoroutine(TalvebexWalk());
         hasLostPlayer = true;
         isChaseRunning = false;

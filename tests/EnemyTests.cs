@@ -354,6 +354,18 @@ public class EnemyTests : Scene
         Assert.True(nav.speed == 8 && !f.canSeePlayer);
         In(2.9f, 3.1f, () => f.state == "Wander");
         Assert.False(On("chasemusic"));
+        // Seen in the open with the light on, the wandering killer closes in; one ChaseTimer runs.
+        Host.Run(0.5f);
+        player.GetComponent<CharacterController>().enabled = true;
+        At(5, 100);
+        In(0, 0.1f, () => f.state == "Chasing");
+        Host.Run(2.05f);
+        Assert.True(f.distanceToPlayer <= 1.5f);
+        Hide();
+        Host.Run(1.8f);
+        Assert.True(f.state == "Chasing" && !nav.isStopped);
+        In(0.1f, 0.3f, () => nav.isStopped);
+        In(0.9f, 1.1f, () => f.state == "Wander");
     }
 
     [Fact]
