@@ -247,15 +247,6 @@ public class HighwayBadGuyScript : MonoBehaviour
                 StartCoroutine(Chase());
                 break;
             }
-
-            if (canSeePlayer == false && timer > 10)
-            {
-                StopCoroutine(searchtimer());
-                StopCoroutine(LookForPlayer());
-                StartCoroutine(Wander());
-                timer = 0;
-                break;
-            }
         }
     }
     IEnumerator searchtimer()
